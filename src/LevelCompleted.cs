@@ -28,6 +28,9 @@ public class LevelCompleted : MonoBehaviour
 		gui.active = false;
 		
 		CalculateBestTime();
+		// The 1-based currLevel is the 0-based index of the next level, which opens; never lower.
+		if(currLevel > PlayerPrefs.GetInt("LevelUnlocked"))
+			PlayerPrefs.SetInt("LevelUnlocked", currLevel);
 		yield return new WaitForSeconds(0.5f);
 		// The pause must come after the wait, because WaitForSeconds never finishes at timeScale
 		// 0.

@@ -33,4 +33,15 @@ public class GameTests
 		Assert.Contains("scene MainMenu,", Play("click play"));
 		Assert.Contains("scene Level1,", Play("click Left", "click play"));
 	}
+
+	[Fact]
+	public void CompletingALevelOpensTheNextAndNeverLocksOneAgain()
+	{
+		PlayerPrefs.SetInt("LevelUnlocked", 0);
+		Play("load Level1", "wait 5", "activate LevelCompleted", "wait 1");
+		Assert.Contains("play [play]", Play("load MainMenu", "wait 2.1", "click Right"));
+		Assert.Contains("scene Level2,", Play("click play"));
+		Play("load Level3", "activate LevelCompleted", "wait 1", "load Level1", "activate LevelCompleted", "wait 1");
+		Assert.Equal(3, PlayerPrefs.GetInt("LevelUnlocked"));
+	}
 }
