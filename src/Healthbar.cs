@@ -35,8 +35,8 @@ public class Healthbar : MonoBehaviour {
 	}
 	void OnGUI()
 	{
-		GUI.DrawTexture(new Rect(healthMarginLeft, healthMarginTop, healthWidth +healthMarginLeft, healthHeight), foregroundTexture, ScaleMode.ScaleAndCrop, true, 0);
-		GUI.DrawTexture(new Rect(frameMarginLeft, frameMarginTop, frameMarginLeft + frameWidth, frameMarginTop + frameHeight), frameTexture, ScaleMode.ScaleToFit, true, 0);
+		GUI.DrawTexture(new Rect(healthMarginLeft, healthMarginTop, healthWidth, healthHeight), foregroundTexture, ScaleMode.ScaleAndCrop, true, 0);
+		GUI.DrawTexture(new Rect(frameMarginLeft, frameMarginTop, frameWidth, frameHeight), frameTexture, ScaleMode.ScaleToFit, true, 0);
 	}
 	void Update () 
 	{
